@@ -1700,7 +1700,7 @@ namespace RalteVik
                 {
                     if (dest_foldrid != null)
                     {
-                        if (this.m_IWriterObj.AddItem(dest_foldrid, p_params))
+                        if (m_IWriterObj.AddItem(dest_foldrid, p_params))
                         {
                             this.scal_counter++;
                             if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
@@ -1841,7 +1841,7 @@ namespace RalteVik
                 {
                     if (dest_foldrid != null)
                     {
-                        if (this.m_IWriterObj.AddItem(dest_foldrid, p_params))
+                        if (m_IWriterObj.AddItem(dest_foldrid, p_params))
                         {
                             this.stsk_counter++;
                             if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
@@ -1908,7 +1908,7 @@ namespace RalteVik
                 {
                     if (dest_foldrid != null)
                     {
-                        if (this.m_IWriterObj.AddItem(dest_foldrid, p_params))
+                        if (m_IWriterObj.AddItem(dest_foldrid, p_params))
                         {
                             this.sjournl_counter++;
                             if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
