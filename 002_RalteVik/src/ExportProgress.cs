@@ -96,7 +96,7 @@ namespace RalteVik
                 if ((this.m_isMergePST))
                 {
                     this.DestinationFolderPath = Path.GetDirectoryName(p_DestinationPath);
-                    ExportProgress.DestinationFileName = p_DestinationPath.Substring(((p_DestinationPath.LastIndexOf('\\')) + 1));
+                    ExportProgress.DestinationFileName = Path.GetFileName(p_DestinationPath);
                 }
                 else
                 {
@@ -339,7 +339,7 @@ namespace RalteVik
                         // Outside merge mode each source file gets its own PST, named after the
                         // source file name. SetPSTExprtParams strips the extension from that name
                         // and makes it unique.
-                        ExportProgress.DestinationFileName = file.Substring(file.LastIndexOf('\\') + 1);
+                        ExportProgress.DestinationFileName = Path.GetFileName(file);
                         objCreateWriterParams = CreateWriterParameters(Writer, DestinationFileName);
                         objWriterParams[0] = objCreateWriterParams;
 
@@ -1613,9 +1613,8 @@ namespace RalteVik
                             }
                             else if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
                             {
-                                // Column 0 is the hidden GUID column, but UpdateColumnStatus only
-                                // writes when InvokeRequired. The main purpose of this call is to
-                                // log the failed path into fail_dtbl.
+                                // Column 0 is the hidden GUID column, where UpdateColumnStatus
+                                // writes no count. This call logs the failed path into fail_dtbl.
                                 this.UpdateColumnStatus(this.fm_counter, this.m_UniqueId, 0, mailObject.AbsoluteFilePath);
                             }
                         }
@@ -2050,9 +2049,10 @@ namespace RalteVik
                 foreach (DataGridViewRow objGridViewRw in this.Current_status_grid_1.Rows)
                 {
                     // A cell is written only when the call comes from a non-UI thread, which is
-                    // the reader's callback thread. A call made on the UI thread updates nothing
-                    // in the grid, though it still records the failed path.
-                    if (this.InvokeRequired)
+                    // the reader's callback thread, and never in column 0, the GUID that rows are
+                    // matched on. Otherwise nothing in the grid is updated, though the failed path
+                    // is still recorded.
+                    if (this.InvokeRequired && p_Columnno != 0)
                     {
                         this.Invoke(new MethodInvoker(delegate()
                         {
@@ -2100,14 +2100,7 @@ namespace RalteVik
                         Current_status_grid_1.Enabled = false;
                         if (!string.IsNullOrEmpty(p_filename))
                         {
-                            if (p_filename.Contains("\\"))
-                            {
-                                filename = p_filename.Substring(p_filename.LastIndexOf('\\') + 1);
-                            }
-                            else
-                            {
-                                filename = p_filename;
-                            }
+                            filename = Path.GetFileName(p_filename);
                         }
 
                         FileInfo file = new FileInfo(p_filename);
@@ -2204,6 +2197,13 @@ namespace RalteVik
                                     frd_record.Cells[5].Value = Resources.Complete;
                                 }
                             }
+                            else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Normal)
+                            {
+                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                {
+                                    frd_record.Cells[3].Value = Resources.Complete;
+                                }
+                            }
                         }
                         System.Windows.Forms.Application.DoEvents();
                     }));
@@ -2240,11 +2240,12 @@ namespace RalteVik
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
                             {
-                                // DualTierInfo has no GUID check, so every row in the grid is set
-                                // to failed.
-                                frd_record.Cells[2].Value = 0;
-                                frd_record.Cells[3].Value = 0;
-                                frd_record.Cells[5].Value = Resources.failed;
+                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                {
+                                    frd_record.Cells[2].Value = 0;
+                                    frd_record.Cells[3].Value = 0;
+                                    frd_record.Cells[5].Value = Resources.failed;
+                                }
                             }
                         }
                         System.Windows.Forms.Application.DoEvents();
