@@ -20,8 +20,6 @@ namespace RalteVik
         [STAThread]
         private static int Main(string[] args)
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             ExportProgress window = CreateExportWindow(args);
             if (window == null)
             {
