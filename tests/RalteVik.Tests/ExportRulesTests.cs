@@ -16,10 +16,11 @@ namespace RalteVik.Tests
     /// </summary>
     public class ExportRulesTests
     {
+        private static readonly ExceptionLogger Log = new ExceptionLogger(Path.Combine(Path.GetTempPath(), "RalteVik.Tests.log"));
+
         public ExportRulesTests()
         {
-            typeof(ExportProgress).GetField("m_LogObj", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, new ExceptionLogger(Path.Combine(Path.GetTempPath(), "RalteVik.Tests.log")));
+            SetStatic("m_LogObj", Log);
         }
 
         [Theory]
@@ -81,7 +82,7 @@ namespace RalteVik.Tests
         public void FoldersArePooledUnderThePathTheirReaderTypeGives(Readers p_reader, bool p_single, string p_path, string p_pooled)
         {
             ApplicationSettingInfo.ReportTypeInfo = ReportType.Normal;
-            ExportProgress window = (ExportProgress)FormatterServices.GetUninitializedObject(typeof(ExportProgress));
+            ExportProgress window = Uninitialized();
             SetStatic("Reader", p_reader);
             window.isSingleTon = p_single;
             // A file source: its folders are named after their last segment.
@@ -188,8 +189,7 @@ namespace RalteVik.Tests
         public void ProgressBarNeverMovesBackAndCapsPastAHundredAt99()
         {
             ApplicationSettingInfo.ReportTypeInfo = ReportType.Normal;
-            ExceptionLogger log = new ExceptionLogger(Path.Combine(Path.GetTempPath(), "RalteVik.Tests.log"));
-            using (ExportRun run = new ExportRun().Start(() => new ExportProgress(new List<string>(), log, null, null, false), null))
+            using (ExportRun run = new ExportRun().Start(() => new ExportProgress(new List<string>(), Log, null, null, false), null))
             {
                 int[] values = new int[4];
                 float[] steps = { 50, 30, -1, 150 };
