@@ -27,6 +27,8 @@ namespace RalteVik
                 return 1;
             }
             Application.Run(window);
+            // Exit here: returning would let Mono abort a held export thread and run its finally on the closed window.
+            Environment.Exit(0);
             return 0;
         }
 
