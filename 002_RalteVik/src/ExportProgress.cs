@@ -292,12 +292,12 @@ namespace RalteVik
                                     if (status) break;
                                     else
                                     {
-                                        this.UpdateColumnStatus(this.fm_counter, this.m_UniqueId, 2, file);
+                                        this.UpdateColumnStatus(this.fm_counter + 1, this.m_UniqueId, 2, file);
                                     }
                                 }
                                 else
                                 {
-                                    this.UpdateColumnStatus(this.fm_counter, this.m_UniqueId, 2, file);
+                                    this.UpdateColumnStatus(this.fm_counter + 1, this.m_UniqueId, 2, file);
                                 }
                                 // In Normal mode the single grid row counts whole unreadable files
                                 // in the fail column, next to items that failed.
@@ -306,6 +306,10 @@ namespace RalteVik
                             ReleaseReaderResources();
                             ClearTempFiles(this.TempPath);
                             file_counter++;
+                            if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Normal && this.files.Count == file_counter)
+                            {
+                                Completion(this.m_UniqueId);
+                            }
                             continue;
                         }
                         #endregion
@@ -404,7 +408,7 @@ namespace RalteVik
                             {
                             if (!Common.IsDemoVersion)
                             {
-                                this.UpdateColumnStatus(this.fm_counter, this.m_UniqueId, 2, file);
+                                this.UpdateColumnStatus(this.fm_counter + 1, this.m_UniqueId, 2, file);
                                 this.fm_counter++;
                             }
 						else

@@ -168,15 +168,17 @@ namespace RalteVik.Tests
                 string source = scratch.Mails("in/Mailbox", "m", 2);
                 string empty = Path.Combine(source, "empty.eml");
                 File.WriteAllText(empty, "");
-                using (ExportRun run = new ExportRun().Start(null, "EML", "Normal", scratch.Dir("out"), source))
+                // The last source can't be read: it counts as failed and still ends the row.
+                string missing = Path.Combine(scratch.Root, "in", "missing.eml");
+                using (ExportRun run = new ExportRun().Start(null, "EML", "Normal", scratch.Dir("out"), source, missing))
                 {
                     run.WaitFor(() => run.Prompted(ExportRun.COMPLETED));
                     run.ReportPath = Path.Combine(scratch.Root, "Report.csv");
                     run.Do(window => window.savereportbtn.PerformClick());
                     run.WaitFor(() => run.Prompted("Report Saved Successfully."));
                 }
-                Assert.Equal(new[] { "Success Count, Fail Count, Status", "2,1,Completed," }, File.ReadAllLines(Path.Combine(scratch.Root, "Report.csv")));
-                Assert.Equal(new[] { "Failed File Path,", empty + "," }, File.ReadAllLines(Path.Combine(scratch.Root, "Report_Failed.csv")));
+                Assert.Equal(new[] { "Success Count, Fail Count, Status", "2,2,Completed," }, File.ReadAllLines(Path.Combine(scratch.Root, "Report.csv")));
+                Assert.Equal(new[] { "Failed File Path,", empty + ",", missing + "," }, File.ReadAllLines(Path.Combine(scratch.Root, "Report_Failed.csv")));
             }
         }
 
