@@ -90,15 +90,18 @@ namespace TORTEZA.Writer.Component
 
         public void Release()
         {
+            bool close;
             lock (m_objLock)
             {
+                // A release asked for during a write or the closing (as from the drive-full
+                // prompt, while the write waits for it) leaves the store to that write.
+                close = !m_bWriting;
                 m_bReleased = true;
-                // A release asked for during a write (as from the drive-full prompt, while the
-                // write waits for it) closes the store when that write ends.
-                if (!m_bWriting)
-                {
-                    Close();
-                }
+                m_bWriting = true;
+            }
+            if (close)
+            {
+                Close();
             }
         }
 
@@ -112,9 +115,13 @@ namespace TORTEZA.Writer.Component
             {
                 // A store that a full disk cut short can't be completed.
             }
-            finally
+            try
             {
                 m_objFile.Dispose();
+            }
+            catch (IOException)
+            {
+                // The file is closed; only the bytes of its failed write are lost.
             }
         }
 
@@ -143,13 +150,16 @@ namespace TORTEZA.Writer.Component
             }
             finally
             {
+                bool close;
                 lock (m_objLock)
                 {
-                    m_bWriting = false;
-                    if (m_bReleased)
-                    {
-                        Close();
-                    }
+                    // A store released during the write stays marked as writing while it closes.
+                    close = m_bReleased;
+                    m_bWriting = close;
+                }
+                if (close)
+                {
+                    Close();
                 }
             }
             return stored && !m_bWriteFailed;
@@ -174,6 +184,9 @@ namespace TORTEZA.Writer.Component
             {
                 try
                 {
+                    // Mono keeps a small write that failed in the file's buffer: going back to
+                    // the position writes it out first, then it is written again in place.
+                    m_objFile.Position = position;
                     m_objFile.Write(p_buffer, p_nOffset, p_nCount);
                     m_objFile.Flush();
                     return;
@@ -185,7 +198,6 @@ namespace TORTEZA.Writer.Component
                     bool retry = (error == ERROR_HANDLE_DISK_FULL || error == ERROR_DISK_FULL) && DiskFullContinue && handler != null;
                     if (retry)
                     {
-                        m_objFile.Position = position;
                         handler();
                     }
                     if (!retry || !DiskFullContinue)
