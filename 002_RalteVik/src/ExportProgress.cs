@@ -151,6 +151,7 @@ namespace RalteVik
             DateTime end_time = new DateTime();
             string tot_time_req = string.Empty;
             int file_counter = 0;
+            bool exported = false;
 
             STOPED_BUTTON_CLICKED = false;
             try
@@ -495,6 +496,7 @@ namespace RalteVik
                 // files is set to null once the loop ends. After that, the percentage helpers hit
                 // an exception inside their own try and return -1.
                 this.files = null;
+                exported = true;
 
             }
             catch (System.Exception ex)
@@ -505,9 +507,9 @@ namespace RalteVik
             finally
             {
 
-                // This finally block always marks the run as finished, even when StartExporting
-                // fails or returns early. That is why the Save Report and OK buttons always
-                // appear, and why the bar is capped by UpdateProgressbar. It runs only when
+                // This finally block always ends the run on screen, even when StartExporting
+                // fails or returns early, so the Save Report and OK buttons always appear; the
+                // status and the prompt tell a failed run from a completed one. It runs only when
                 // StartExporting was called off the UI thread.
                 if (this.InvokeRequired)
                 {
@@ -520,14 +522,14 @@ namespace RalteVik
                         this.pausebtn.Visible = false;
                         this.savereportbtn.Visible = true;
                         this.okbtn.Visible = true;
-                        this.Status_Label.Text = "Exporting Completed.";
+                        this.Status_Label.Text = exported ? "Exporting Completed." : "Exporting Failed.";
                         if (message == null)
                         {
                             message = new Prompt_Messages(null);
                         }
                         message.StartPosition = FormStartPosition.CenterScreen;
                         message.BringToFront();
-                        message.ShowPrompt("Exporting Completed Successfully.",this);
+                        message.ShowPrompt(exported ? "Exporting Completed Successfully." : "Exporting Failed.", this);
                         //to stop crash
                         message = null;
                     }));

@@ -33,6 +33,13 @@ namespace RalteVik.Tests
                 }
                 Assert.Equal(new[] { "Mailbox/", "Mailbox/Inbox/", "Mailbox/Inbox/i0.eml", "Mailbox/m0.eml", "Mailbox/m1.eml" },
                     ExportRun.Entries(Path.Combine(output, "Mailbox.pst")));
+                // No store can be made in a folder that doesn't exist: the export says it failed.
+                using (ExportRun run = new ExportRun().Start(null, "EML", "Normal", Path.Combine(scratch.Root, "nowhere"), source))
+                {
+                    run.WaitFor(() => run.Prompted("Exporting Failed."));
+                    Assert.False(run.Prompted(ExportRun.COMPLETED));
+                    Assert.Equal("Exporting Failed.", run.Ui(() => run.Window.Status_Label.Text));
+                }
             }
         }
 
