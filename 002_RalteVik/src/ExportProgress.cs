@@ -272,10 +272,19 @@ namespace RalteVik
                     RegisterCntrlEvents(m_IReaderObj);
                     if ((m_IReaderObj == null))
                     {
-                        // One retry of GetReader with the same arguments. If it still returns
-                        // null, the file is recorded as failed, its temp folder is cleared, and
-                        // the loop moves to the next file without scanning.
-                        m_IReaderObj = (IReader2)objReaderManager.GetReader(WriterFactoryClassName, strFactoryClassName, objParams);
+                        // One retry of GetReader with the same arguments, caught as the first one.
+                        // If it still gives no reader, the file is recorded as failed, its temp
+                        // folder is cleared, and the loop moves to the next file without scanning.
+                        // A retried reader gets its events and its writer as a first one does.
+                        try
+                        {
+                            m_IReaderObj = (IReader2)objReaderManager.GetReader(WriterFactoryClassName, strFactoryClassName, objParams);
+                        }
+                        catch (Exception ex)
+                        {
+                            m_LogObj.LogError("m_IReaderObj is NULL", "", ex);
+                        }
+                        RegisterCntrlEvents(m_IReaderObj);
                     #region File check After Corrupted header
                         if (m_IReaderObj == null)
                         {
@@ -315,7 +324,7 @@ namespace RalteVik
                         }
                         #endregion
                     }
-                    else if ((this.m_isMergePST))
+                    if ((this.m_isMergePST))
                     {
                         // In merge mode a single PST is created for the first file and then reused
                         // by every later file. FILE_CREATED keeps the writer from being created
