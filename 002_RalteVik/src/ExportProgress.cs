@@ -220,6 +220,8 @@ namespace RalteVik
 
 
                     this.CurrentFile = file;
+                    // Folder IDs belong to one reader, so each file's folders are pooled afresh.
+                    this.m_poolFolders = null;
 
                     // Each file gets a new GUID temp folder. TempPath changes per file, so the
                     // reader's scratch output from one file never mixes with the next. Every
@@ -435,9 +437,8 @@ namespace RalteVik
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete)
                             {
                                 // For a Complete report, items are pulled folder by folder after
-                                // the scan, using the folders that p_IReaderObj_eGetFolder
-                                // gathered into m_poolFolders. m_poolFolders is never cleared, so
-                                // folders from earlier files are visited again.
+                                // the scan, using the folders of this file that
+                                // p_IReaderObj_eGetFolder gathered into m_poolFolders.
                                 if (this.m_poolFolders != null)
                                 {
                                     foreach (KeyValuePair<string, Folder> frd_fndr in this.m_poolFolders)
