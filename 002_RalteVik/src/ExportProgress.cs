@@ -366,7 +366,8 @@ namespace RalteVik
                     }
                     if ((m_IWriterObj != null))
                     {
-                        //subscribing to events firing
+                        //subscribing to events firing, once for merge mode's shared writer
+                        m_IWriterObj.OnExportDriveFull -= new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                         m_IWriterObj.OnExportDriveFull += new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                     }
 
