@@ -2555,6 +2555,23 @@ namespace RalteVik
             {
                 m_LogObj.LogError(CLASS_NAME, "savereportbtn_Click", ex);
             }
+            finally
+            {
+                // A write that throws leaves its files open until here, where they are closed.
+                foreach (IDisposable open in new IDisposable[] { streamWriter, fileStream, streamWriter1, fileStream1 })
+                {
+                    try
+                    {
+                        if (open != null)
+                        {
+                            open.Dispose();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
