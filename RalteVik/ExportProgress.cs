@@ -142,10 +142,10 @@ namespace RalteVik
             CreateWriterParams objCreateWriterParams = null;
             object objFileObject = null;
 
-            string strFactoryClassName = string.Empty;
+            string strReaderClassName = string.Empty;
+            string strWriterClassName = string.Empty;
             string strReaderDllName = string.Empty;
-            string strReaderFactoryClassName = string.Empty;
-            string strReaderDynamicDllName = string.Empty;
+            string strWriterDllName = string.Empty;
             message = new Prompt_Messages(null);
             DateTime start_time = new DateTime();
             DateTime end_time = new DateTime();
@@ -168,15 +168,10 @@ namespace RalteVik
                 }
 
                 //get the component names(classname and dll name) from the reader and writer xml resources
-                GetClassNameFromReaderXMLFile(out strFactoryClassName, out strReaderFactoryClassName,
+                GetClassNameFromReaderXMLFile(out strReaderClassName, out strReaderDllName,
                                            (Common.DynamicDllPath + "\\" + ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product));
-                GetClassNameFromWriterXMLFile(out strReaderDllName, out strReaderDynamicDllName,
+                GetClassNameFromWriterXMLFile(out strWriterClassName, out strWriterDllName,
                                            (Common.DynamicDllPath + "\\" + ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product));
-                
-                // GetClassNameFromWriterXMLFile writes the writer's factory class and DLL into the
-                // variables named strReader…, so these two hold writer values despite their names.
-                string WriterFactoryClassName = strReaderFactoryClassName;
-                string WriterDynamicDllName = strReaderDynamicDllName;
 
                 object[] objParams = new object[2];
                 object[] objWriterParams = new object[1];
@@ -262,7 +257,7 @@ namespace RalteVik
                     {
                         // A corrupted source can make GetReader return null or throw. Both cases
                         // end up with m_IReaderObj as null, and the block below handles that.
-                        m_IReaderObj = (IReader2)objReaderManager.GetReader(WriterFactoryClassName, strFactoryClassName, objParams);
+                        m_IReaderObj = (IReader2)objReaderManager.GetReader(strReaderDllName, strReaderClassName, objParams);
                     }
                     catch (Exception ex)
                     {
@@ -280,7 +275,7 @@ namespace RalteVik
                         // A retried reader gets its events and its writer as a first one does.
                         try
                         {
-                            m_IReaderObj = (IReader2)objReaderManager.GetReader(WriterFactoryClassName, strFactoryClassName, objParams);
+                            m_IReaderObj = (IReader2)objReaderManager.GetReader(strReaderDllName, strReaderClassName, objParams);
                         }
                         catch (Exception ex)
                         {
@@ -339,7 +334,7 @@ namespace RalteVik
                             objWriterParams[0] = objCreateWriterParams;
 
                             //Create instance of Writer.
-                            m_IWriterObj = (IWriter)objWriterManager.GetWriter(WriterDynamicDllName, strReaderDllName, objWriterParams);
+                            m_IWriterObj = (IWriter)objWriterManager.GetWriter(strWriterDllName, strWriterClassName, objWriterParams);
 
                             // DiskFullContinue is set to true so the writer raises
                             // OnExportDriveFull and waits for the user's answer, instead of ending
@@ -360,7 +355,7 @@ namespace RalteVik
                         objWriterParams[0] = objCreateWriterParams;
 
                         //Create instance of Writer.
-                        m_IWriterObj = (IWriter)objWriterManager.GetWriter(WriterDynamicDllName, strReaderDllName, objWriterParams);
+                        m_IWriterObj = (IWriter)objWriterManager.GetWriter(strWriterDllName, strWriterClassName, objWriterParams);
 
                         m_IWriterObj.DiskFullContinue = true;
                     }
