@@ -204,7 +204,7 @@ namespace RalteVik
                     else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Normal)
                     {
                         // SingleRowAdded makes sure Normal mode adds its single row only for the
-                        // first file. It is never reset in the code shown.
+                        // first file. It is never reset.
                         if (!SingleRowAdded)
                         {
                             this.m_UniqueId = Guid.NewGuid().ToString();
@@ -325,8 +325,8 @@ namespace RalteVik
                     {
                         // In merge mode a single PST is created for the first file and then reused
                         // by every later file. FILE_CREATED keeps the writer from being created
-                        // again. For the same reason the per-file release at line 410 is skipped
-                        // in merge mode.
+                        // again. For the same reason the per-file writer release after the scan
+                        // is skipped in merge mode.
                         if ((!this.FILE_CREATED && (ExportProgress.Writer == Writers.PST)))
                         {
                             WriterManager objWriterManager = new WriterManager();
