@@ -750,16 +750,16 @@ namespace RalteVik
 
                 // Reader config tag will be like <CyvaVex Reader Name="DBX" ClassName = "TORTEZA.Reader.Component.DBXBaseParser.DBXChecker" 
                 //Dll = "dbx.dll" Extensions= ".dbx" Mime="application/octet-stream;application/prs.cww" />
-                Object xmlObjReader = ((object)(Resources.Reader));
+                string xmlObjReader = Resources.Reader;
                 // Reader entries are matched by extension and reader name when both are set, by
                 // extension alone when only the extension is set, and by name alone when only the
                 // name is set. Extensions are matched with Contains on the attribute's list. The
                 // first match wins.
-                if ((!string.IsNullOrEmpty(xmlObjReader.ToString())))
+                if ((!string.IsNullOrEmpty(xmlObjReader)))
                 {
                     objXMLDoc = new XmlDocument();
-                    objXMLDoc.LoadXml(((string)(xmlObjReader)));
-                    objXmlNodeList = objXMLDoc.GetElementsByTagName(Common.ReaderXMLTagName.ToString());
+                    objXMLDoc.LoadXml(xmlObjReader);
+                    objXmlNodeList = objXMLDoc.GetElementsByTagName(Common.ReaderXMLTagName);
 
                     if (((objXmlNodeList != null) && (objXmlNodeList.Count > 0)))
                     {
@@ -854,11 +854,11 @@ namespace RalteVik
                 sWriterName = ApplicationSettingInfo.WriterName;
 
                 // Writer config tag will be like <CyvaVex WriterName="PST" ClassName = "TORTEZA.Writer.Component.PSTWriter.PSTChecker" Dll = "PSTWriter.dll" Extensions = ".pst" Mime= ".pst" />
-                Object objTemp = ((object)(Resources.Writer));
-                if ((!string.IsNullOrEmpty(objTemp.ToString())))
+                string xmlObjWriter = Resources.Writer;
+                if ((!string.IsNullOrEmpty(xmlObjWriter)))
                 {
                     objXMLDoc = new XmlDocument();
-                    objXMLDoc.LoadXml(((string)(objTemp)));
+                    objXMLDoc.LoadXml(xmlObjWriter);
                     objXmlNodeList = objXMLDoc.GetElementsByTagName(Common.WriterXMLTagName);
                     foreach (XmlNode objChildNode in objXmlNodeList)
                     {
@@ -912,7 +912,7 @@ namespace RalteVik
                 {
                     // The enum's Description is split on ';' and must have at least four parts.
                     // Fewer parts throw inside the try, and the method then returns null.
-                    string[] attributes_array = attributes[0].Description.ToString().Split(new char[] { ';' });
+                    string[] attributes_array = attributes[0].Description.Split(new char[] { ';' });
                     attributeArray[0] = attributes_array[0];
                     attributeArray[1] = attributes_array[1];
                     attributeArray[2] = attributes_array[2];
@@ -938,7 +938,7 @@ namespace RalteVik
                 DescriptionAttribute[] attributes = (DescriptionAttribute[])fInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
                 if ((attributes != null && attributes.Length > 0))
                 {
-                    string[] attributes_array = attributes[0].Description.ToString().Split(new char[] { ';' });
+                    string[] attributes_array = attributes[0].Description.Split(new char[] { ';' });
                     attributeArray[0] = attributes_array[0];
                     attributeArray[1] = attributes_array[1];
                     attributeArray[2] = attributes_array[2];
@@ -1975,30 +1975,30 @@ namespace RalteVik
                 // Status bitmap is always the last column, which is why Completion and Failed
                 // write to index 8 (Complete) or 5 (DualTierInfo). In Normal the status column is
                 // index 3.
-                dtbl.Columns.Add("Guid".ToString(), typeof(string));
+                dtbl.Columns.Add("Guid", typeof(string));
                 if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Normal))
                 {
-                    dtbl.Columns.Add("Success Count".ToString(), typeof(int));
-                    dtbl.Columns.Add("Fail Count".ToString(), typeof(int));
+                    dtbl.Columns.Add("Success Count", typeof(int));
+                    dtbl.Columns.Add("Fail Count", typeof(int));
                 }
                 else if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo))
                 {
                     dtbl.Columns.Add("Source Name", typeof(string));
-                    dtbl.Columns.Add("Success Count".ToString(), typeof(int));
-                    dtbl.Columns.Add("Fail Count".ToString(), typeof(int));
-                    dtbl.Columns.Add("Size (KB)".ToString(), typeof(double));
+                    dtbl.Columns.Add("Success Count", typeof(int));
+                    dtbl.Columns.Add("Fail Count", typeof(int));
+                    dtbl.Columns.Add("Size (KB)", typeof(double));
                 }
                 else if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
                 {
                     dtbl.Columns.Add("Source Name", typeof(string));
-                    dtbl.Columns.Add("Mails".ToString(), typeof(int));
-                    dtbl.Columns.Add("Contacts".ToString(), typeof(int));
-                    dtbl.Columns.Add("Calenders".ToString(), typeof(int));
-                    dtbl.Columns.Add("Tasks".ToString(), typeof(int));
-                    dtbl.Columns.Add("Journals".ToString(), typeof(int));
-                    dtbl.Columns.Add("Size (KB)".ToString(), typeof(double));
+                    dtbl.Columns.Add("Mails", typeof(int));
+                    dtbl.Columns.Add("Contacts", typeof(int));
+                    dtbl.Columns.Add("Calenders", typeof(int));
+                    dtbl.Columns.Add("Tasks", typeof(int));
+                    dtbl.Columns.Add("Journals", typeof(int));
+                    dtbl.Columns.Add("Size (KB)", typeof(double));
                 }
-                dtbl.Columns.Add("Status".ToString(), typeof(Bitmap));
+                dtbl.Columns.Add("Status", typeof(Bitmap));
 
 
                 this.bsrc = new BindingSource();
@@ -2776,7 +2776,7 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string validate(string p_temp)
         {
-            string temp = p_temp.ToString();
+            string temp = p_temp;
             temp = Regex.Replace(temp, @"\s+", " ");
             temp = Regex.Replace(temp, @"\n+", " ");
             // Quotes are doubled, and the value is enclosed in quotes when it holds a comma. When
