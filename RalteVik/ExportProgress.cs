@@ -846,8 +846,6 @@ namespace RalteVik
             XmlDocument objXMLDoc = null;
             XmlNodeList objXmlNodeList = null;
             string sWriterName = string.Empty;
-            string strDatFile = string.Empty;
-            string strExtension = string.Empty;
             string sWriterAssemblyInfo = string.Empty;
             try
             {
@@ -961,8 +959,6 @@ namespace RalteVik
                 //fill the params required to work.
                 p_objGenCreateParam = new CreateParam();
 
-                Guid objNewGuid = Guid.NewGuid();
-
                 p_objGenCreateParam.m_strSourcePath = p_objReaderScanParam.FILE_PATH;
                 p_objGenCreateParam.m_strDeSerialiseFilePath = p_objReaderScanParam.DESERIALIZE_FILE_PATH;
                 p_objGenCreateParam.m_ExtraFilesPath = p_objReaderScanParam.EXTRA_FILE_PATH;
@@ -1013,7 +1009,6 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool SetPSTExprtParams(string p_strDestPath, string File_name, ref CreateWriterParams p_writerParam)
         {
-            string strPath = string.Empty;
             if ((p_writerParam == null))
             {
                 return false;
@@ -1257,7 +1252,6 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eGetFolder(object p_obj)
         {
-            string Mailbox_Name = string.Empty;
             string Folder_Path = string.Empty;
             Folder objFolder = null;
             try
