@@ -2405,23 +2405,19 @@ namespace RalteVik
                         fileStream = new FileStream(dest_filename, FileMode.Append, FileAccess.Write);
                         streamWriter = new StreamWriter(fileStream);
                         string header = string.Empty;
-                        int stones = 0;
                         if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
                         {
                             header = "Source File Name, Mails, Contacts, Calender,Tasks, Journal, Size (KB), Status";
-                            stones = 8;
                             MaxColumn = 8;
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
                         {
                             header = "Source File Name, Success Count, Fail Count, Size (KB), Status";
-                            stones = 5;
                             MaxColumn = 5;
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Normal)
                         {
                             header = "Success Count, Fail Count, Status";
-                            stones = 3;
                             MaxColumn = 3;
                         }
                         streamWriter.WriteLine(header);
@@ -2434,12 +2430,12 @@ namespace RalteVik
                             {
                                 stringBuilder = new StringBuilder();
                             }
-                            // Column 0, the GUID, is skipped, and columns 1 through `stones` are
+                            // Column 0, the GUID, is skipped, and columns 1 through MaxColumn are
                             // written. A trailing comma follows every cell. The status bitmap is
                             // turned back into text by comparing it pixel by pixel with the three
                             // status images. A row still showing Processing_bar is written as
                             // "Stopped".
-                            for (columnnumber = 0; columnnumber <= stones; columnnumber++)
+                            for (columnnumber = 0; columnnumber <= MaxColumn; columnnumber++)
                             {
                                 validated_cell_value = "";
 
