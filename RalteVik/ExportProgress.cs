@@ -437,12 +437,12 @@ namespace RalteVik
                                 // p_IReaderObj_eGetFolder gathered into m_poolFolders.
                                 if (this.m_poolFolders != null)
                                 {
-                                    foreach (KeyValuePair<string, Folder> frd_fndr in this.m_poolFolders)
+                                    foreach (KeyValuePair<string, Folder> objPoolEntry in this.m_poolFolders)
                                     {
-                                        Folder frd_objFolder = frd_fndr.Value;
-                                        if (frd_objFolder != null)
+                                        Folder objPoolFolder = objPoolEntry.Value;
+                                        if (objPoolFolder != null)
                                         {
-                                            m_IReaderObj.GetFolderItems(objGetParams, frd_objFolder.m_objFolderID);
+                                            m_IReaderObj.GetFolderItems(objGetParams, objPoolFolder.m_objFolderID);
                                         }
                                     }
                                 }
@@ -582,8 +582,8 @@ namespace RalteVik
                     }
                     else
                     {
-                        int dbl = ((fileCounter) * 100) / (this.files.Count);
-                        return dbl;
+                        int percentage = ((fileCounter) * 100) / (this.files.Count);
+                        return percentage;
                     }
 
                 }
@@ -614,8 +614,8 @@ namespace RalteVik
                     }
                     else
                     {
-                        int dbl = ((success_count) * 100) / (this.TotalFilesCount);
-                        return dbl;
+                        int percentage = ((success_count) * 100) / (this.TotalFilesCount);
+                        return percentage;
                     }
                     
                 }
@@ -903,8 +903,8 @@ namespace RalteVik
             object[] attributeArray = new Object[4];
             try
             {
-                string non_attrib = (p_Reader).ToString();
-                FieldInfo fInfo = p_Reader.GetType().GetField(non_attrib);
+                string strFieldName = (p_Reader).ToString();
+                FieldInfo fInfo = p_Reader.GetType().GetField(strFieldName);
                 DescriptionAttribute[] attributes = (DescriptionAttribute[])fInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
                 if ((attributes != null && attributes.Length > 0))
                 {
@@ -931,8 +931,8 @@ namespace RalteVik
             object[] attributeArray = new Object[4];
             try
             {
-                string non_attrib = (p_Writer).ToString();
-                FieldInfo fInfo = p_Writer.GetType().GetField(non_attrib);
+                string strFieldName = (p_Writer).ToString();
+                FieldInfo fInfo = p_Writer.GetType().GetField(strFieldName);
                 DescriptionAttribute[] attributes = (DescriptionAttribute[])fInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
                 if ((attributes != null && attributes.Length > 0))
                 {
@@ -1325,14 +1325,14 @@ namespace RalteVik
                                     bool foldercheckstatus = Directory.Exists(this.CurrentFile);
                                     if(!foldercheckstatus)
                                     {
-                                        DirectoryInfo pp = new DirectoryInfo(objFolder.m_folderPath);
-                                        if (string.IsNullOrEmpty(pp.Name))
+                                        DirectoryInfo objFolderInfo = new DirectoryInfo(objFolder.m_folderPath);
+                                        if (string.IsNullOrEmpty(objFolderInfo.Name))
                                         {
                                             objFolder.m_folderPath = "\\" + Path.GetPathRoot(CurrentFile);
                                         }
                                         else
                                         {
-                                            objFolder.m_folderPath = "\\" + pp.Name;
+                                            objFolder.m_folderPath = "\\" + objFolderInfo.Name;
                                         }
                                     }
                                     else if(objFolder.m_folderPath.Contains(objFolder.m_strMailboxName))
@@ -2184,30 +2184,30 @@ namespace RalteVik
                     // UI thread. A call made on the UI thread itself does nothing.
                     this.Invoke(new MethodInvoker(delegate()
                     {
-                        foreach (DataGridViewRow frd_record in this.Current_status_grid_1.Rows)
+                        foreach (DataGridViewRow objGridViewRw in this.Current_status_grid_1.Rows)
                         {
                             if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
                             {
 
                                 // Every row's GUID cell is read, so the grid must hold no row with
                                 // a null GUID.
-                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                if (objGridViewRw.Cells[0].Value.ToString() == guid)
                                 {
-                                    frd_record.Cells[8].Value = Resources.Complete;
+                                    objGridViewRw.Cells[8].Value = Resources.Complete;
                                 }
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
                             {
-                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                if (objGridViewRw.Cells[0].Value.ToString() == guid)
                                 {
-                                    frd_record.Cells[5].Value = Resources.Complete;
+                                    objGridViewRw.Cells[5].Value = Resources.Complete;
                                 }
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.Normal)
                             {
-                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                if (objGridViewRw.Cells[0].Value.ToString() == guid)
                                 {
-                                    frd_record.Cells[3].Value = Resources.Complete;
+                                    objGridViewRw.Cells[3].Value = Resources.Complete;
                                 }
                             }
                         }
@@ -2230,27 +2230,27 @@ namespace RalteVik
                 {
                     this.Invoke(new MethodInvoker(delegate()
                     {
-                        foreach (DataGridViewRow frd_record in this.Current_status_grid_1.Rows)
+                        foreach (DataGridViewRow objGridViewRw in this.Current_status_grid_1.Rows)
                         {
                             if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete))
                             {
-                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                if (objGridViewRw.Cells[0].Value.ToString() == guid)
                                 {
-                                    frd_record.Cells[2].Value = 0;
-                                    frd_record.Cells[4].Value = 0;
-                                    frd_record.Cells[3].Value = 0;
-                                    frd_record.Cells[5].Value = 0;
-                                    frd_record.Cells[6].Value = 0;
-                                    frd_record.Cells[8].Value = Resources.failed;
+                                    objGridViewRw.Cells[2].Value = 0;
+                                    objGridViewRw.Cells[4].Value = 0;
+                                    objGridViewRw.Cells[3].Value = 0;
+                                    objGridViewRw.Cells[5].Value = 0;
+                                    objGridViewRw.Cells[6].Value = 0;
+                                    objGridViewRw.Cells[8].Value = Resources.failed;
                                 }
                             }
                             else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
                             {
-                                if (frd_record.Cells[0].Value.ToString() == guid)
+                                if (objGridViewRw.Cells[0].Value.ToString() == guid)
                                 {
-                                    frd_record.Cells[2].Value = 0;
-                                    frd_record.Cells[3].Value = 0;
-                                    frd_record.Cells[5].Value = Resources.failed;
+                                    objGridViewRw.Cells[2].Value = 0;
+                                    objGridViewRw.Cells[3].Value = 0;
+                                    objGridViewRw.Cells[5].Value = Resources.failed;
                                 }
                             }
                         }
@@ -2748,19 +2748,19 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string extensionRemover(string file_name, string extension)
         {
-            string flagged_file_name = string.Empty;
-            string extradited = Path.GetFileNameWithoutExtension(file_name);
+            string stripped_file_name = string.Empty;
+            string name_without_extension = Path.GetFileNameWithoutExtension(file_name);
             // Strips repeated extensions one at a time. For example, "Report.csv.csv" becomes
             // "Report".
-            if ((extradited.Contains(extension)))
+            if ((name_without_extension.Contains(extension)))
             {
-                flagged_file_name = extensionRemover(Path.GetFileNameWithoutExtension(file_name), extension);
+                stripped_file_name = extensionRemover(Path.GetFileNameWithoutExtension(file_name), extension);
             }
             else
             {
-                flagged_file_name = extradited;
+                stripped_file_name = name_without_extension;
             }
-            return flagged_file_name;
+            return stripped_file_name;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
