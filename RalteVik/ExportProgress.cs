@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -78,7 +77,6 @@ namespace RalteVik
         /// array. In merge mode the destination is a PST file path, which is split into its folder
         /// and file name. Otherwise it is the output folder.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ExportProgress(List<string> p_files, ExceptionLogger p_LogObj, Object[] p_Processing_attributes, string p_DestinationPath, bool p_isMerge, bool p_isSingleTon = false)
         {
             this.InitializeComponent();
@@ -111,7 +109,6 @@ namespace RalteVik
             this.isSingleTon = p_isSingleTon;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SettingButtonVisisbilty()
         {
             try
@@ -134,7 +131,6 @@ namespace RalteVik
         /// thread. It returns false when the reader or writer type is unknown, when no files are
         /// given, or when an exception is caught.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool StartExporting()
         {
             CreateParam objGenCreateParam = null;
@@ -545,7 +541,6 @@ namespace RalteVik
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ReleaseReaderResources()
         {
             // The reader is only dropped, not released. Release is called only on the writer.
@@ -554,7 +549,6 @@ namespace RalteVik
                 ExportProgress.m_IReaderObj = null;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ReleaseWriterResources()
         {
             if ((null != ExportProgress.m_IWriterObj))
@@ -565,7 +559,6 @@ namespace RalteVik
         }
 
         #region percentage
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int CalculatePercentage_Folderwise(int current_file_counter, int fileCounter)
         {
             string FUN = "CalculatePercentage";
@@ -597,7 +590,6 @@ namespace RalteVik
         }
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int CalculatePercentage_Filewise(int success_count)
         {
             string FUN = "CalculatePercentage";
@@ -628,7 +620,6 @@ namespace RalteVik
             return -1;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string CalculateDuration(string Start_Time, string End_Time)
         {
             string FUN = "CalculateDuration";
@@ -667,7 +658,6 @@ namespace RalteVik
         }
 
         #region CalculateSize
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static double CalculateSize(FileInfo fileinfo)
         {
             double Size = 0;
@@ -697,7 +687,6 @@ namespace RalteVik
             return Size;
         }
         #endregion
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ClearTempFiles(string p_path)
         {
             try
@@ -732,7 +721,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void GetClassNameFromReaderXMLFile(out string p_FactoryClassName, out string p_DllName
                                                 , string p_DynamicDllPath)
         {
@@ -837,7 +825,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void GetClassNameFromWriterXMLFile(out string p_FactoryClassName, out string p_DllName
                                                 , string p_DynamicDllPath)
         {
@@ -897,7 +884,6 @@ namespace RalteVik
             }
         }
        
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static object[] GetReaderDetails(Readers p_Reader)
         {
             object[] attributeArray = new Object[4];
@@ -925,7 +911,6 @@ namespace RalteVik
             return attributeArray;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static object[] GetWriterDetails(Writers p_Writer)
         {
             object[] attributeArray = new Object[4];
@@ -951,7 +936,6 @@ namespace RalteVik
             return attributeArray;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateScanParams(ReaderScanParam p_objReaderScanParam, ref CreateParam p_objGenCreateParam, object p_objFileObject, object[] p_objParams)
         {
             try
@@ -985,7 +969,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private CreateWriterParams CreateWriterParameters(Writers Writer, string p_filename)
         {
             CreateWriterParams objCreateWriterParams = null;
@@ -1006,7 +989,6 @@ namespace RalteVik
             return objCreateWriterParams;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool SetPSTExprtParams(string p_strDestPath, string File_name, ref CreateWriterParams p_writerParam)
         {
             if ((p_writerParam == null))
@@ -1110,7 +1092,6 @@ namespace RalteVik
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string GetNewFilePathIfFileAlreadyExists(string DestinationFilePath)
         {
             string NewDestinationFilePath = null;
@@ -1147,7 +1128,6 @@ namespace RalteVik
             return NewDestinationFilePath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string GetNewFileName(string FilePath)
         {
             string NewFileName = null;
@@ -1183,7 +1163,6 @@ namespace RalteVik
             return NewFileName;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsLongFilePath(string DestinationFilePath)
         {
             bool IsLongPath = false;
@@ -1209,7 +1188,6 @@ namespace RalteVik
             return IsLongPath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string TrimNCharsInFileName(string FileName, int NumOfCharsToTrim)
         {
             string modifiedFileName = null;
@@ -1232,7 +1210,6 @@ namespace RalteVik
             return modifiedFileName;
         }
         #region reader events
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RegisterCntrlEvents(IReader2 p_IReaderObj)
         {
             if ((null != p_IReaderObj))
@@ -1249,7 +1226,6 @@ namespace RalteVik
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eGetFolder(object p_obj)
         {
             string Folder_Path = string.Empty;
@@ -1382,7 +1358,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eGetMail(object p_obj)
         {
             try
@@ -1400,7 +1375,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eventDistListFound(object p_obj)
         {
             try
@@ -1414,7 +1388,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eventJournalFound(JournalItem p_obj)
         {
             try
@@ -1428,7 +1401,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eventNoteFound(NoteItem p_obj)
         {
             try
@@ -1442,7 +1414,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eventTaskFound(TaskItem p_obj)
         {
             try
@@ -1456,7 +1427,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eventContactFound(ContactItem p_obj)
         {
             try
@@ -1470,7 +1440,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_IReaderObj_eventCalendarFound(AppointmentItem p_obj)
         {
             try
@@ -1484,7 +1453,6 @@ namespace RalteVik
             }
         }
         #endregion
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ExportItem(object p_ObjectItem)
         {
             try
@@ -1534,7 +1502,6 @@ namespace RalteVik
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportMail(Mail mailObject)
         {
             CreateParams p_params = null;
@@ -1675,7 +1642,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportCalender(AppointmentItem calendarObject)
         {
             CreateParams p_params = null;
@@ -1743,7 +1709,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportContact(ContactItem contactObject)
         {
             CreateParams p_params = null;
@@ -1811,12 +1776,10 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportNote(NoteItem noteObject)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportTask(TaskItem taskObject)
         {
             CreateParams p_params = null;
@@ -1883,7 +1846,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportJournal(JournalItem journalObject)
         {
             CreateParams p_params = null;
@@ -1950,12 +1912,10 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportDistList(DistListItem distlistObject)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddColumnnDatatbl()
         {
             try
@@ -2047,7 +2007,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateColumnStatus(int counter, string p_guid, int p_Columnno, string p_Failed_file_path = null)
         {
             try
@@ -2093,7 +2052,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddRowStatus(string p_filename, string guid, int counter)
         {
             string filename = string.Empty;
@@ -2146,7 +2104,6 @@ namespace RalteVik
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void EnableOrDisableGridView(bool p_Status)
         {
             try
@@ -2172,7 +2129,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Completion(string guid)
         {
             try
@@ -2221,7 +2177,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Failed(string guid)
         {
             try
@@ -2264,7 +2219,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateProgressbar(float percentage)
         {
             //Code to update progress bar.
@@ -2302,7 +2256,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void pausebtn_Click(object sender, EventArgs e)
         {
             PAUSED = true;
@@ -2311,7 +2264,6 @@ namespace RalteVik
             this.resumebtn.Visible = true;
             pauseevent.Reset();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void stopbtn_Click_1(object sender, EventArgs e)
         {
             try
@@ -2364,7 +2316,6 @@ namespace RalteVik
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void savereportbtn_Click(object sender, EventArgs e)
         {
             FileStream fileStream = null;
@@ -2559,7 +2510,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool StopExportIfDemo()
         {
             bool frd_status = false;
@@ -2612,7 +2562,6 @@ namespace RalteVik
             return frd_status;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string ProcessFolderStructure_EML_MSG(Folder obj)
         {
             string upd = string.Empty;
@@ -2628,7 +2577,6 @@ namespace RalteVik
             }
             return upd;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string ProcessFolderStructure_DBX(Folder obj)
         {
             string upd = string.Empty;
@@ -2664,7 +2612,6 @@ namespace RalteVik
             }
             return upd;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void GiveDemoLimitationCountInfo()
         {
             try
@@ -2717,7 +2664,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "GiveDemoLimitationCountInfo", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ValidateCSVFileName(string dest_filename, out string extension, out string file_name, out string directory)
         {
             extension = string.Empty;
@@ -2745,7 +2691,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string extensionRemover(string file_name, string extension)
         {
             string stripped_file_name = string.Empty;
@@ -2763,7 +2708,6 @@ namespace RalteVik
             return stripped_file_name;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string validate(string p_temp)
         {
             string temp = p_temp;
@@ -2797,7 +2741,6 @@ namespace RalteVik
             return temp;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool CompareImages(Bitmap image1, Bitmap image2)
         {
             // Compares bitmaps of equal size pixel by pixel with GetPixel. The cost grows with
@@ -2823,7 +2766,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FileCreateCheckPermission(string p_destination_path)
         {
             bool status = false;
@@ -2861,7 +2803,6 @@ namespace RalteVik
             return status;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void resumebtn_Click(object sender, EventArgs e)
         {
             try
@@ -2879,7 +2820,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void okbtn_Click(object sender, EventArgs e)
         {
             // The Pause handler is detached here because it was attached in the constructor and
@@ -2889,7 +2829,6 @@ namespace RalteVik
             this.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportProgress_FormClosed(object sender, FormClosedEventArgs e)
         {
             try
@@ -2907,7 +2846,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExportProgress_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
@@ -2937,7 +2875,6 @@ namespace RalteVik
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_IWriterObj_OnExportDriveFull()
         {
             try
